@@ -24,7 +24,9 @@ public class Host
 		for (int m = 0; m < 5; m++) {
 			GameObject panel = make ("mission_" + m);
 			panel.SetActive (false);
-			fill (panel.AddComponent<level_selection_locking> (), mission_sel_locking.levels_in_mission + 1, "");
+			level_selection_locking locking = panel.AddComponent<level_selection_locking> ();
+			locking.mission_selected = m;
+			fill (locking, mission_sel_locking.levels_in_mission + 1, "");
 		}
 		GameObject gui = make ("Ingamegui", "Ingamegui");
 		gui.AddComponent<GameManager> ();

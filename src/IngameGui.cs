@@ -469,8 +469,8 @@ public class IngameGui : MonoBehaviour
 			return;
         
 		string minutes = Mathf.Floor (time_remain / 60).ToString ("00");
-		// The seconds value is rounded, not floored, so 59.6 s shows as "60".
-		string seconds = (time_remain % 60).ToString ("00");
+		// The seconds are floored, so 59.6 s shows as "59".
+		string seconds = Mathf.Floor (time_remain % 60).ToString ("00");
 		string time_s = minutes + ":" + seconds;
         
 		time_remain_text.text = time_s;
@@ -724,10 +724,9 @@ public class IngameGui : MonoBehaviour
 	{
 		Episode_Num = game_data.Instance.level_no;
         
-		// Levels 1 and 4 both use boss image 3. Levels outside 1..5 keep whatever portrait was set
-		// before.
+		// Levels outside 1..5 keep whatever portrait was set before.
 		if (Episode_Num == 1) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [3];
+			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [0];
 		} else if (Episode_Num == 2) {
 			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [1];
 		} else if (Episode_Num == 3) {

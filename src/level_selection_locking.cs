@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class level_selection_locking : MonoBehaviour
 {
-	private int mission_selected;
+	public int mission_selected;
 
 	public GameObject [] unlocked_levels;
 

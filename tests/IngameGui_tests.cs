@@ -186,6 +186,14 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
+	public void clock_floors_the_seconds ()
+	{
+		start (1);
+		run ("set IngameGui.time_remain 59.6", "press Ingamegui update_time_gui");
+		Assert.Equal ("00:59", text ("time_remain_text"));
+	}
+
+	[Fact]
 	public void J10_paid_life_countdown_ends_with_the_fail_panel_once ()
 	{
 		start (1);
@@ -248,6 +256,14 @@ public class IngameGui_tests : scene_test
 		start (3);
 		run ("press Ingamegui Show_Boss_Image");
 		Assert.Equal ("Ingamegui.Boss_Images_2", image (hud + "BossPotrait").sprite.name);
+	}
+
+	[Fact]
+	public void level_1_shows_the_first_boss ()
+	{
+		start (1);
+		run ("press Ingamegui Show_Boss_Image");
+		Assert.Equal ("Ingamegui.Boss_Images_0", image (hud + "BossPotrait").sprite.name);
 	}
 
 	[Fact]
