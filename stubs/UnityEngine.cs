@@ -41,7 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-
 		// Components added before the first frame wake on it, as a loaded scene's objects do.
 		public T AddComponent<T> () where T : Component, new()
 		{
