@@ -21,6 +21,7 @@ public class Host
 	public Host ()
 	{
 		fill (make ("header_panel").AddComponent<header_panel> (), 0, "setting_menu_panel adv_panel");
+		find ("header_panel.Weapon_Selection").transform.parent = find ("header_panel.main_menu_panel").transform;
 		for (int m = 0; m < 5; m++) {
 			GameObject panel = make ("mission_" + m);
 			panel.SetActive (false);

@@ -33,14 +33,14 @@ public class header_panel : MonoBehaviour
 		if (read_date.dev_release == true) {
 			show_ads_dev ();
 		}
-		main_menu_panel.SetActive (false);
-		setting_menu_panel.SetActive (true);
         
-		// The character preview is only messaged while it is active in the hierarchy, so hiding
-		// the main menu also hides it.
+		// The character preview is only messaged while it is active in the hierarchy, so it is
+		// told before the main menu, which holds it, is hidden.
 		if (Weapon_Selection.activeInHierarchy) {
 			Weapon_Selection.SendMessage ("make_character_disable");
 		}
+		main_menu_panel.SetActive (false);
+		setting_menu_panel.SetActive (true);
         
 	}
 

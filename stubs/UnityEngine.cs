@@ -1,6 +1,7 @@
 // A plain stand-in for the UnityEngine members that the game's screens, the example and the tests
 // call. It is not Unity and draws nothing: game objects live in memory, and Engine.run, which Unity
-// does not have, runs the frames. Objects have no parents, so an object's hierarchy is itself.
+// does not have, runs the frames. A parent counts only for activeInHierarchy; all else looks at an
+// object's own active flag.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,17 +15,19 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component> ();
 		public string name;
 		public string tag = "Untagged";
+		public readonly Transform transform;
 		bool active = true;
 
 		public GameObject (string name)
 		{
 			this.name = name;
+			transform = new Transform { gameObject = this };
 			all.Add (this);
 		}
 
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy { get { return active; } }
+		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive (bool value)
 		{
@@ -105,6 +108,11 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T> ();
 		}
+	}
+
+	public class Transform : Component
+	{
+		public Transform parent;
 	}
 
 	public class Behaviour : Component

@@ -11,6 +11,7 @@ public class header_panel_tests : scene_test
 		Assert.Equal (1, printed ("message Setting_Btn_Menu to tut_manager_for_main_menu"));
 		Assert.Equal (1, printed ("message start_ad_dev to ads_obj"));
 		Assert.Equal (1, printed ("message make_character_disable to header_panel.Weapon_Selection"));
+		Assert.False (host.find ("header_panel.Weapon_Selection").activeInHierarchy);
 		run ("press header_panel back_of_settings_pressed");
 		Assert.False (shown ("header_panel.setting_menu_panel"));
 		Assert.True (shown ("header_panel.main_menu_panel"));
