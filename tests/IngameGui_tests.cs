@@ -6,7 +6,7 @@ public class IngameGui_tests : scene_test
 	const string hud = "Ingamegui.";
 
 	[Fact]
-	public void J1_start_shows_the_chosen_hero_and_reads_the_saved_mute ()
+	public void start_shows_the_chosen_hero_and_reads_the_saved_mute ()
 	{
 		run ("pref ist_character_no 3", "pref Music yes");
 		start (1);
@@ -21,7 +21,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J2_won_level_saves_coins_unlocks_the_next_and_counts_up ()
+	public void won_level_saves_coins_unlocks_the_next_and_counts_up ()
 	{
 		run ("pref total_coins 100");
 		win (3, 3, 12, "125.7");
@@ -60,7 +60,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J3_lost_level_shows_the_fail_panel ()
+	public void lost_level_shows_the_fail_panel ()
 	{
 		run ("pref total_coins 100", "set GameManager.total_enemies_killed 12");
 		start (1);
@@ -73,7 +73,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J4_restart_home_and_next_ask_the_loading_panel ()
+	public void restart_home_and_next_ask_the_loading_panel ()
 	{
 		start (3);
 		run ("press Ingamegui restart_btn_pressed");
@@ -89,7 +89,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J5_pause_stops_time_and_resume_starts_it ()
+	public void pause_stops_time_and_resume_starts_it ()
 	{
 		start (1);
 		run ("press Ingamegui game_pause");
@@ -104,7 +104,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J6_help_panel_stops_time_while_open ()
+	public void help_panel_stops_time_while_open ()
 	{
 		start (1);
 		run ("press Ingamegui open_help_panel");
@@ -116,7 +116,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J7_rate_and_share_prompts ()
+	public void rate_and_share_prompts ()
 	{
 		start (1);
 		run ("press Ingamegui success_effect_completed", "wait 1.4");
@@ -165,7 +165,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J8_reward_video_doubles_the_coins ()
+	public void reward_video_doubles_the_coins ()
 	{
 		win (1, 1, 15, "60");
 		run ("press Ingamegui reward_video_add_coins");
@@ -176,7 +176,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J9_clock_shows_minutes_and_seconds_until_the_game_ended ()
+	public void clock_shows_minutes_and_seconds_until_the_game_ended ()
 	{
 		start (1);
 		run ("set IngameGui.time_remain 125", "press Ingamegui update_time_gui");
@@ -194,7 +194,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J10_paid_life_countdown_ends_with_the_fail_panel_once ()
+	public void paid_life_countdown_ends_with_the_fail_panel_once ()
 	{
 		start (1);
 		run ("press Ingamegui get_Paid_Life", "wait 2", "press Ingamegui Give_The_Life", "wait 5");
@@ -222,7 +222,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J11_magic_cooldown_drains_then_lets_clicks_through ()
+	public void magic_cooldown_drains_then_lets_clicks_through ()
 	{
 		start (1);
 		run ("press Ingamegui Refresh_Magic");
@@ -238,7 +238,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J12_hurricane_cooldown_starts_the_time_controller ()
+	public void hurricane_cooldown_starts_the_time_controller ()
 	{
 		start (1);
 		run ("press Ingamegui Refresh_Hurricane");
@@ -251,7 +251,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J13_boss_portrait_of_the_level ()
+	public void boss_portrait_of_the_level ()
 	{
 		start (3);
 		run ("press Ingamegui Show_Boss_Image");
@@ -267,7 +267,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J14_music_and_sound_toggles_save_and_swap_the_sprite ()
+	public void music_and_sound_toggles_save_and_swap_the_sprite ()
 	{
 		start (1);
 		run ("set tut_manager_for_main_menu.is_tut_running true", "press Ingamegui music_clicked music_btn", "press Ingamegui sound_clicked sound_btn");
@@ -281,7 +281,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J15_controls_hide_and_show ()
+	public void controls_hide_and_show ()
 	{
 		start (1);
 		run ("press Ingamegui hide_joystick");
@@ -299,7 +299,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J16_ads_and_purchase_are_handed_to_the_ads_object ()
+	public void ads_and_purchase_are_handed_to_the_ads_object ()
 	{
 		start (1);
 		run ("press Ingamegui show_ads", "press Ingamegui no_ads", "press Ingamegui restart_btn_pressed");
@@ -311,7 +311,7 @@ public class IngameGui_tests : scene_test
 	}
 
 	[Fact]
-	public void J17_links_open_their_addresses ()
+	public void links_open_their_addresses ()
 	{
 		start (1);
 		run ("press Ingamegui simple_rate_us", "press Ingamegui More_Games_1");

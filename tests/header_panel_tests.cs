@@ -3,7 +3,7 @@ using Xunit;
 public class header_panel_tests : scene_test
 {
 	[Fact]
-	public void J18_settings_open_and_back ()
+	public void settings_open_and_back ()
 	{
 		run ("wait 0.1", "set read_date.dev_release true", "set tut_manager_for_main_menu.is_tut_running true", "press header_panel setting_btn_pressed");
 		Assert.True (shown ("header_panel.setting_menu_panel"));
@@ -29,7 +29,7 @@ public class header_panel_tests : scene_test
 	}
 
 	[Fact]
-	public void J19_header_ads_are_handed_to_the_ads_object ()
+	public void header_ads_are_handed_to_the_ads_object ()
 	{
 		run ("wait 0.1", "press header_panel no_ads", "press header_panel show_ads", "press header_panel show_ads_dev");
 		Assert.Equal (1, printed ("ads stand-in: remove ads not bought: unpaid"));
