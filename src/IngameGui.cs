@@ -64,7 +64,7 @@ public class IngameGui : MonoBehaviour
 	public GameObject get_A_Life;
 	private float waitTime_For_Paid_Life = 5f;
 	bool is_Waiting = false;
-	private float time_Remaining = 0;
+	private float time_Remaining_Magic = 0;
 	private bool once_new_Life = false;
 
 	private float waitTime_For_Magic = 15f;
@@ -84,7 +84,7 @@ public class IngameGui : MonoBehaviour
 		Add_Now = false;
 		Add_Coins_Now = false;
         
-		time_Remaining = waitTime_For_Magic;
+		time_Remaining_Magic = waitTime_For_Magic;
 		magic_Time_Remain.text = string.Empty;
 		time_Remaining_Hurricane = waitTime_For_Hurricane;
 		level_Bar_Value = 0f;
@@ -168,7 +168,7 @@ public class IngameGui : MonoBehaviour
         
 		if (is_Waiting_For_Magic == true) {
 			Magic_Refresh_Content.fillAmount -= 1.0f / waitTime_For_Magic * Time.deltaTime;
-			magic_Time_Remain.text = string.Empty + time_Remaining;
+			magic_Time_Remain.text = string.Empty + time_Remaining_Magic;
 		}
         
 		if (is_Waiting_For_Hurricane == true) {
@@ -409,13 +409,13 @@ public class IngameGui : MonoBehaviour
 	}
 
 	//for rate us
-	public void yes_or_no (int temp)
+	public void yes_or_no (int answer)
 	{
-		if (temp == 1) {
+		if (answer == 1) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 1);
 			check_is_heyzap_avail ();
-		} else if (temp == 0) {
+		} else if (answer == 0) {
 			want_to_rate.SetActive (false);
 			PlayerPrefs.SetInt ("yes_no_rate_us", 0);
 		}
@@ -481,10 +481,10 @@ public class IngameGui : MonoBehaviour
 	{
 		// Adds level_coins to the saved total once more, then doubles the figure shown, e.g. 30
 		// becomes 60 after 30 more are saved.
-		int temp = PlayerPrefs.GetInt ("total_coins");
-		temp = temp + level_coins;
+		int saved_coins = PlayerPrefs.GetInt ("total_coins");
+		saved_coins = saved_coins + level_coins;
         
-		PlayerPrefs.SetInt ("total_coins", temp);
+		PlayerPrefs.SetInt ("total_coins", saved_coins);
         
 		doubled_panel.SetActive (true);
 		level_coins = level_coins + level_coins;
@@ -510,9 +510,9 @@ public class IngameGui : MonoBehaviour
 	/// </summary>
 	public void share_add_coins ()
 	{
-		int temp = PlayerPrefs.GetInt ("total_coins");
-		temp += 100;
-		PlayerPrefs.SetInt ("total_coins", temp);
+		int saved_coins = PlayerPrefs.GetInt ("total_coins");
+		saved_coins += 100;
+		PlayerPrefs.SetInt ("total_coins", saved_coins);
 		total_coins = total_coins + 100;
 		game_end_total_coins.text = total_coins.ToString ();
 		Hide_Native_Banner ();
@@ -594,15 +594,15 @@ public class IngameGui : MonoBehaviour
 
 	public void make_btns_off ()
 	{
-		foreach (GameObject lel in btns) {
-			lel.SetActive (false);
+		foreach (GameObject btn in btns) {
+			btn.SetActive (false);
 		}
 	}
 
 	public void make_btns_on ()
 	{
-		foreach (GameObject lel in btns) {
-			lel.SetActive (true);
+		foreach (GameObject btn in btns) {
+			btn.SetActive (true);
 		}
 	}
 
@@ -742,7 +742,7 @@ public class IngameGui : MonoBehaviour
 	{
 		Magic_Refresh_Content.raycastTarget = true;
 		Magic_Refresh_Content.fillAmount = 1.0f;
-		time_Remaining = waitTime_For_Magic;
+		time_Remaining_Magic = waitTime_For_Magic;
 		// Started by name, so StopCoroutine("CountTime") can stop it. The counter goes down to -1,
 		// because the loop runs while the value is still 0.
 		StartCoroutine ("CountTime");
@@ -770,9 +770,9 @@ public class IngameGui : MonoBehaviour
 
 	IEnumerator CountTime ()
 	{
-		while (time_Remaining >= 0) {
+		while (time_Remaining_Magic >= 0) {
 			yield return new WaitForSeconds (1f);
-			time_Remaining--;
+			time_Remaining_Magic--;
 		}
 	}
 
@@ -805,8 +805,8 @@ public class IngameGui : MonoBehaviour
 	
 		PlayerPrefs.SetFloat ("percentage", percentage);
         
-		foreach (GameObject lel in btns) {
-			lel.SetActive (true);
+		foreach (GameObject btn in btns) {
+			btn.SetActive (true);
 		}
 	}
 

@@ -18,27 +18,27 @@ public class level_selection_locking : MonoBehaviour
 	{
 		levels_unlocked = game_data.Instance.get_level_no ();
         
-		int temp;
+		int levels_open;
 		// In the mission that holds the unlock point, the remainder gives how many of its levels
 		// are open, e.g. 7 unlocked with 5 per mission opens 2 in mission 1. Earlier missions use
 		// the whole unlocked count, which opens all their slots.
 		if (((levels_unlocked / mission_sel_locking.levels_in_mission)) == mission_selected) {
-			temp = levels_unlocked % mission_sel_locking.levels_in_mission;
+			levels_open = levels_unlocked % mission_sel_locking.levels_in_mission;
 		} else if (((levels_unlocked / mission_sel_locking.levels_in_mission)) < mission_selected) {
-			temp = 0;
+			levels_open = 0;
 		} else {
-			temp = levels_unlocked;
+			levels_open = levels_unlocked;
 		}
 
 		for (int i=1; i<=mission_sel_locking.levels_in_mission; i++) {
-			if (i <= temp) {
+			if (i <= levels_open) {
 				unlocked_levels [i].SetActive (true);
 			} else {
 				unlocked_levels [i].SetActive (false);
 			}
             
 		
-			if (i > temp) {
+			if (i > levels_open) {
 				locked_levels [i].SetActive (true);
                 
 			} else {
