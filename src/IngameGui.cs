@@ -100,20 +100,20 @@ public class IngameGui : MonoBehaviour
 		}
 		characterNum = game_data.Instance.get_ist_character_no ();
 		if (characterNum == 1) {
-			HeroPotrait.GetComponent<Image> ().sprite = Hero_Images [0];
-			HeroImage.GetComponent<Image> ().sprite = Hero_Images [0];
+			HeroPotrait.sprite = Hero_Images [0];
+			HeroImage.sprite = Hero_Images [0];
 			HeroNameText.text = "Peter";
 		} else if (characterNum == 2) {
-			HeroPotrait.GetComponent<Image> ().sprite = Hero_Images [1];
-			HeroImage.GetComponent<Image> ().sprite = Hero_Images [1];
+			HeroPotrait.sprite = Hero_Images [1];
+			HeroImage.sprite = Hero_Images [1];
 			HeroNameText.text = "John";
 		} else if (characterNum == 3) {
-			HeroPotrait.GetComponent<Image> ().sprite = Hero_Images [2];
-			HeroImage.GetComponent<Image> ().sprite = Hero_Images [2];
+			HeroPotrait.sprite = Hero_Images [2];
+			HeroImage.sprite = Hero_Images [2];
 			HeroNameText.text = "Robert";
 		} else if (characterNum == 4) {
-			HeroPotrait.GetComponent<Image> ().sprite = Hero_Images [3];
-			HeroImage.GetComponent<Image> ().sprite = Hero_Images [3];
+			HeroPotrait.sprite = Hero_Images [3];
+			HeroImage.sprite = Hero_Images [3];
 			HeroNameText.text = "Spidiie";
 		}
         
@@ -194,10 +194,9 @@ public class IngameGui : MonoBehaviour
 			if (once_Magic == false) {
 				once_Magic = true;
 				is_Waiting_For_Magic = false;
-				Image magic_img = Magic_Refresh_Content.GetComponent<Image> ();
-				Color magic_color = magic_img.color;
+				Color magic_color = Magic_Refresh_Content.color;
 				magic_color.a = 0f;
-				magic_img.color = magic_color;
+				Magic_Refresh_Content.color = magic_color;
 				Magic_Refresh_Content.raycastTarget = false;
 				magic_Time_Remain.text = string.Empty;
 			}
@@ -207,10 +206,9 @@ public class IngameGui : MonoBehaviour
 			if (once_Hurricane == false) {
 				once_Hurricane = true;
 				is_Waiting_For_Hurricane = false;
-				Image hurricane_img = Hurricane_Refresh_Content.GetComponent<Image> ();
-				Color hurricane_color = hurricane_img.color;
+				Color hurricane_color = Hurricane_Refresh_Content.color;
 				hurricane_color.a = 0f;
-				hurricane_img.color = hurricane_color;
+				Hurricane_Refresh_Content.color = hurricane_color;
 				Hurricane_Refresh_Content.raycastTarget = false;
 			}
 		}
@@ -726,15 +724,15 @@ public class IngameGui : MonoBehaviour
         
 		// Levels outside 1..5 keep whatever portrait was set before.
 		if (Episode_Num == 1) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [0];
+			BossPotrait.sprite = Boss_Images [0];
 		} else if (Episode_Num == 2) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [1];
+			BossPotrait.sprite = Boss_Images [1];
 		} else if (Episode_Num == 3) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [2];
+			BossPotrait.sprite = Boss_Images [2];
 		} else if (Episode_Num == 4) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [3];
+			BossPotrait.sprite = Boss_Images [3];
 		} else if (Episode_Num == 5) {
-			BossPotrait.GetComponent<Image> ().sprite = Boss_Images [4];
+			BossPotrait.sprite = Boss_Images [4];
 		}
 	}
 
@@ -748,10 +746,9 @@ public class IngameGui : MonoBehaviour
 		StartCoroutine ("CountTime");
 		once_Magic = false;
 		is_Waiting_For_Magic = true;
-		Image magic_img = Magic_Refresh_Content.GetComponent<Image> ();
-		Color magic_color = magic_img.color;
+		Color magic_color = Magic_Refresh_Content.color;
 		magic_color.a = 0.5f;
-		magic_img.color = magic_color;
+		Magic_Refresh_Content.color = magic_color;
 	}
 
 	public void Refresh_Hurricane ()
@@ -762,10 +759,9 @@ public class IngameGui : MonoBehaviour
 		GameObject.FindGameObjectWithTag ("Time_Controller").SendMessage ("Start_Work");
 		once_Hurricane = false;
 		is_Waiting_For_Hurricane = true;
-		Image hurricane_img = Hurricane_Refresh_Content.GetComponent<Image> ();
-		Color hurricane_color = hurricane_img.color;
+		Color hurricane_color = Hurricane_Refresh_Content.color;
 		hurricane_color.a = 0.5f;
-		hurricane_img.color = hurricane_color;
+		Hurricane_Refresh_Content.color = hurricane_color;
 	}
 
 	IEnumerator CountTime ()

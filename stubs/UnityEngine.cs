@@ -103,11 +103,6 @@ namespace UnityEngine
 	public class Component
 	{
 		public GameObject gameObject { get; internal set; }
-
-		public T GetComponent<T> ()
-		{
-			return gameObject.GetComponent<T> ();
-		}
 	}
 
 	public class Transform : Component
