@@ -330,8 +330,7 @@ public class IngameGui : MonoBehaviour
         
 		enemies_killed = GameManager.total_enemies_killed;
 	
-		float total_time = time_remain;
-		float ref_value = total_time / 10;
+		float ref_value = time_remain / 10;
 		int coins_got_for_bonus = 0;
 
 		// Both branches give 2 coins per kill, so the time reference does not change the bonus.
@@ -366,7 +365,7 @@ public class IngameGui : MonoBehaviour
             
 			// Formats the remaining time as mm:ss, e.g. 125.7 s becomes "02:05".
 			string time_in_string = string.Format ("{0:00}:{1:00}", Mathf.FloorToInt (time_remain / 60), Mathf.FloorToInt (time_remain) % 60);
-			game_end_total_time.text = "" + time_in_string;
+			game_end_total_time.text = time_in_string;
 			SetNumbers (enemies_killed);
 		} else {
 			InGame_Tutorials.SetActive (false);
@@ -469,9 +468,8 @@ public class IngameGui : MonoBehaviour
 		string minutes = Mathf.Floor (time_remain / 60).ToString ("00");
 		// The seconds are floored, so 59.6 s shows as "59".
 		string seconds = Mathf.Floor (time_remain % 60).ToString ("00");
-		string time_s = minutes + ":" + seconds;
         
-		time_remain_text.text = time_s;
+		time_remain_text.text = minutes + ":" + seconds;
 		time_taken_to_com_level = time_remain;
 	}
     
@@ -795,7 +793,7 @@ public class IngameGui : MonoBehaviour
 			current_rank++;
 
 		float prev_rank_value = next_rank_value / 2;
-		float difference = Mathf.Abs ((PlayerPrefs.GetInt ("rank_value") - prev_rank_value));
+		float difference = Mathf.Abs (PlayerPrefs.GetInt ("rank_value") - prev_rank_value);
 		float percentage = difference / prev_rank_value;
         
 	

@@ -22,9 +22,9 @@ public class level_selection_locking : MonoBehaviour
 		// In the mission that holds the unlock point, the remainder gives how many of its levels
 		// are open, e.g. 7 unlocked with 5 per mission opens 2 in mission 1. Earlier missions use
 		// the whole unlocked count, which opens all their slots.
-		if (((levels_unlocked / mission_sel_locking.levels_in_mission)) == mission_selected) {
+		if ((levels_unlocked / mission_sel_locking.levels_in_mission) == mission_selected) {
 			levels_open = levels_unlocked % mission_sel_locking.levels_in_mission;
-		} else if (((levels_unlocked / mission_sel_locking.levels_in_mission)) < mission_selected) {
+		} else if ((levels_unlocked / mission_sel_locking.levels_in_mission) < mission_selected) {
 			levels_open = 0;
 		} else {
 			levels_open = levels_unlocked;
